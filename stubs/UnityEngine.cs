@@ -186,6 +186,7 @@ namespace UnityEngine
         public Vector3 center, size;
         public bool Contains(Vector3 p) =>
             Math.Abs(p.x - center.x) <= size.x / 2 && Math.Abs(p.y - center.y) <= size.y / 2 && Math.Abs(p.z - center.z) <= size.z / 2;
+        public override string ToString() => $"center {center} size {size}";
     }
 
     /// <summary>A box at its transform, size × localScale.</summary>

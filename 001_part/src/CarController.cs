@@ -42,6 +42,8 @@ public class CarController : MonoBehaviour {
     private bool isPaused;
     private bool animat;
     private CarController carscript;
+    private Controlls controlls;
+    int steeringFinger;
     Vector3 v3StartRot;
     Vector2 v2Axis;
     float fStartAngle;
@@ -86,6 +88,8 @@ public class CarController : MonoBehaviour {
         apply_brakes = false;
         platform = (int)Application.platform;
         carscript = (CarController)transform.GetComponent("CarController");
+        controlls = (Controlls)FindObjectOfType(typeof(Controlls));
+        isMouseUp = true;
         flag = false;
         isGameStart = false;
         gas = GameObject.Find("Gas");
@@ -169,6 +173,7 @@ public class CarController : MonoBehaviour {
             // In the editor the mouse stands in for a single touch; every other platform uses the
             // touch branch below.
             if (platform == (int)RuntimePlatform.OSXEditor || platform == (int)RuntimePlatform.WindowsEditor) {
+                SteerWheel(Input.mousePosition, Input.GetMouseButtonDown(0), !Input.GetMouseButton(0));
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                     if (Physics.Raycast(ray, out hit)) {
                         //applying gas
@@ -227,6 +232,11 @@ public class CarController : MonoBehaviour {
                         
                         Touch touch = Input.GetTouch(i);
                                 ray = hcamera.ScreenPointToRay(touch.position);
+                    // The wheel follows the finger that took hold of it.
+                    if (isMouseUp ? touch.phase == TouchPhase.Began : touch.fingerId == steeringFinger) {
+                        steeringFinger = touch.fingerId;
+                        SteerWheel(touch.position, touch.phase == TouchPhase.Began, touch.phase == TouchPhase.Ended);
+                    }
                     
                     if (touch.phase == TouchPhase.Began) {
                         if (Physics.Raycast(ray, out hit)) {
@@ -299,13 +309,13 @@ public class CarController : MonoBehaviour {
             }
             #endregion
     
-            //power configurations
-            if (apply_gas  ) {
+            //power configurations; the dashboard's buttons work the same pedals and gear
+            if (apply_gas || controlls.isAccelEnabled) {
                 gas.transform.localRotation = Quaternion.Euler(65, 180, 0);
-                    if (isForwardGear) { power = 0.6f; } else {
+                    if (isForwardGear && controlls.isDriveEnabled) { power = 0.6f; } else {
                         power = -0.6f;
                     }
-            } else if (apply_brakes) {
+            } else if (apply_brakes || controlls.isBreakEnabled) {
                 breakpad.transform.localRotation = Quaternion.Euler(65, 180, 0);
                 rigidbody.centerOfMass = Center_of_Mass_Break;
                 // Brake torque scales with mass, so a 1000 kg body gives 90.
@@ -366,6 +376,29 @@ public class CarController : MonoBehaviour {
         }
 	}
 
+
+    /// <summary>
+    /// A press that lands on handle[0] takes hold of the steering wheel; dragging it sideways turns
+    /// it one degree a pixel, up to maxSteer × divider, and letting go brings it back to straight.
+    /// </summary>
+    void SteerWheel(Vector2 position, bool pressed, bool released) {
+        if (pressed && Physics.Raycast(hcamera.ScreenPointToRay(position), out hitt) && hitt.collider.transform == handle[0]) {
+            isMouseUp = false;
+            lastMousePosition = position;
+        } else if (!isMouseUp) {
+            totalRotation = Mathf.Clamp(totalRotation + position.x - lastMousePosition.x, -maxSteer * divider, maxSteer * divider);
+            reachedMaxRotation = Mathf.Abs(totalRotation) == maxSteer * divider;
+            lastMousePosition = position;
+            if (released) {
+                isMouseUp = true;
+                totalRotation = 0;
+            }
+        }
+        for (int i = 0; i < handle.Length; i++) {
+            handle[i].localRotation = Quaternion.Euler(0, 0, totalRotation);
+        }
+        steer = totalRotation / divider;
+    }
 
     public void stopAllSounds(){
            carIdle_audio.Stop();

@@ -12,10 +12,10 @@ public class SelectionScript : MonoBehaviour {
 		progressDialog.SetActive (false);
 
 		// Tracks 1 to 5 above the saved "trackcounter" get a lock sprite, so with no saved value
-		// all five are locked.
+		// only the first track is open.
 		for (int i = 1; i <= 5; i++) {
 
-			if(i > PlayerPrefs.GetInt("trackcounter", 0)){
+			if(i > PlayerPrefs.GetInt("trackcounter", 1)){
 					GameObject lockObj = new GameObject("level_lock");
 					tk2dSprite lockSprite = lockObj.AddComponent<tk2dSprite>();
 					lockSprite.Collection = collection;
@@ -38,7 +38,7 @@ public class SelectionScript : MonoBehaviour {
     public void SelectTrack(int trackNum){
 	    Debug.Log("Selected Track =" + trackNum);
 	    // Locked tracks ignore the tap, but the screen is still logged.
-	    if(trackNum <= PlayerPrefs.GetInt("trackcounter", 0)){
+	    if(trackNum <= PlayerPrefs.GetInt("trackcounter", 1)){
 			progressDialog.SetActive(true);
 			GameManager.Instance.currentLevel = trackNum;
 

@@ -16,6 +16,7 @@ public class SoomlaFoo : MonoBehaviour {
 		Debug.Log("Initialize Soomla Foo Purchase Items No-"+purchaseIDs.Length);
 		// purchaseIDs needs at least one entry, because OnMarketPurchase compares against its
 		// first entry.
+		StoreEvents.OnSoomlaStoreInitialized           += OnStoreControllerInitialized;
 		SoomlaStore.Initialize(new global::Soomla.SoomlaTest(purchaseIDs));
 		
 		StoreEvents.OnMarketPurchaseStarted            += OnMarketPurchaseStarted;

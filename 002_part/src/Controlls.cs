@@ -63,8 +63,9 @@ public class Controlls : MonoBehaviour
   isDriveEnabled = true;
   AudioListener.pause = false;
   // Set to 1 so that SetCurrentCamera, which increments first, lands on 2 and enables
-  // cameraArray[0]. It runs before pauseStatus is reset below, so it depends on the value left
-  // from before.
+  // cameraArray[0]. The pause and game-over flags left by the previous level are cleared first.
+  GameManager.Instance.pauseStatus = false;
+  GameManager.Instance.gameoverStatus = false;
   GameManager.Instance.currentCamera = 1;
   SetCurrentCamera();
   GameManager.Instance.numBoxes = 0;
@@ -168,6 +169,7 @@ public class Controlls : MonoBehaviour
    GameManager.Instance.pauseStatus = false;
    GameManager.Instance.gameoverStatus = false;
    GameManager.Instance.startTimer = true;
+   PlayerObj.SendMessage("isGameStarted", true);
    NotificationEnabler();
   }
 
@@ -255,11 +257,11 @@ public class Controlls : MonoBehaviour
 
 
   Debug.Log("Inside the TaskComplet************************" + GameManager.Instance.taskcomplete);
-  // taskcomplete stays true for the 4 s that completeWholtask waits, so this starts one coroutine
-  // per frame during that time; each clears the flag and repeats the same state changes.
+  // The flag is cleared as completeWholtask starts, so the second leg is set up once.
   if(GameManager.Instance.taskcomplete)
   {
    Debug.Log("Inside the takscomplete function ********************************");
+   GameManager.Instance.taskcomplete = false;
    StartCoroutine(completeWholtask());
   }
 
@@ -279,9 +281,8 @@ public class Controlls : MonoBehaviour
    {
 
     // With lapTime 180, this is 180 minus seconds since the timer restarted; at 45 s it reads 135.
-    // Abs keeps it positive after the count passes zero, so the game-over check sees
-    // countingStatus rather than a negative value.
-    GameManager.Instance.timerTime = (int)Mathf.Abs(Time.timeSinceLevelLoad - initialTime - lapTime);
+    // Once the time is spent it goes below zero, and the game-over check above ends the run.
+    GameManager.Instance.timerTime = (int)(lapTime - (Time.timeSinceLevelLoad - initialTime));
 
     //Logic for the gauge rotation
     GameObject gauge = GameObject.Find("FuelGuage");
@@ -386,6 +387,8 @@ public class Controlls : MonoBehaviour
   GameManager.Instance.gameoverStatus = true;
   GameManager.Instance.countingStatus = false;
   gameStatus = "gameover";
+  PlayerObj.SendMessage("SetGameOverWithCrash", true);
+  PlayerObj.SendMessage("stopAllSounds");
   GameObject.Find("GameOverSound").audio.Play();
   GameObject.Find("ResettingObject").AddComponent("FinalSceneAds");
   showDialog();
@@ -400,7 +403,7 @@ public class Controlls : MonoBehaviour
   // level and replay subtracts one back.
   GameManager.Instance.currentLevel = GameManager.Instance.currentLevel + 1;
   // trackcounter holds unlocked progress, capped at 5, and grows by at most one per win.
-  int count = PlayerPrefs.GetInt("trackcounter", 0);
+  int count = PlayerPrefs.GetInt("trackcounter", 1);
   if (count < 5)
   {
    if (GameManager.Instance.currentLevel > count)
@@ -417,6 +420,7 @@ public class Controlls : MonoBehaviour
  {
   GameManager.Instance.pauseStatus = true;
   gameStatus = "pause";
+  PlayerObj.SendMessage("Pause", true);
   GameObject.Find("ResettingObject").AddComponent("FinalSceneAds2");
   showDialog();
  }
@@ -464,19 +468,20 @@ public class Controlls : MonoBehaviour
   GameManager.Instance.pauseStatus = false;
   Time.timeScale = 1;
   AudioListener.pause = false;
+  PlayerObj.SendMessage("Pause", false);
 
 
   // resetFinalDialog re-enables the hidden texts after the box is offscreen, so the next dialog
   // starts from all elements shown.
   iTween.MoveTo(dialogBox, iTween.Hash("position", new Vector3(-8, dialogBox.transform.position.y, dialogBox.transform.position.z), "islocal", true, "easeType", iTween.EaseType.easeOutBounce, "time", .5f, "onComplete", "resetFinalDialog", "oncompletetarget", gameObject));
 
-  Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds"));
+  Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds2"));
 
  }
 
  public void mainMenuBtn()
  {
-  Time.timeScale = 1;
+  resumeEnvironment();
   Application.LoadLevel(0);
  }
 
@@ -688,6 +693,7 @@ public class Controlls : MonoBehaviour
   GameManager.Instance.gameoverStatus = false;
   GameManager.Instance.startTimer = true;
   initialTime = Time.timeSinceLevelLoad;
+  PlayerObj.SendMessage("isGameStarted", true);
   NotificationEnabler();
  }
 
