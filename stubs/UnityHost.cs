@@ -70,7 +70,7 @@ namespace UnityEngine
             if (levelToLoad >= 0) LoadLevel(levelToLoad);
         }
 
-        static bool Live(MonoBehaviour s) => !s.destroyed && s.enabled && s.gameObject.activeInHierarchy && objects.Contains(s.gameObject);
+        static bool Live(MonoBehaviour s) => !s.destroyed && s.enabled && s.gameObject.activeInHierarchy;
 
         static void Message(MonoBehaviour s, string name)
         {
