@@ -14,9 +14,10 @@ public class JobTests : Play
         Assert.False(Obj("RestoreBtn").activeInHierarchy);
         Assert.True(GSSdk.Instance.bannerShown);
         var log = new System.IO.StringWriter();
+        var standardError = System.Console.Error;
         System.Console.SetError(log);
         Run("pref rating_dialog 6", "send MainMenu SelectMode 1", "frames 2", "send TrackSelect BackButton", "frames 2");
-        System.Console.SetError(new System.IO.StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
+        System.Console.SetError(standardError);
         Assert.True(Obj("RateUs").activeInHierarchy);
         Assert.Contains("OnStoreControllerInitialized", log.ToString());
     }
