@@ -58,10 +58,14 @@ public class RuleTests : Play
         StartLevel(2);
         Run("touch 0 began 1150 150", "frames 1");
         Assert.Equal(39, Wheel("FL").motorTorque);
-        Run("touch 0 ended 1150 150", "frames 1", "send Controlls pauseButton", "frames 1");
+        Run("send Controlls pauseButton", "frames 1");
         Assert.Equal(900, Wheel("RR").brakeTorque);
         Assert.Equal(0, Wheel("RL").motorTorque);
+        Assert.Equal(0, Wheel("FL").motorTorque);
         Run("send Controlls resumeBtn", "frames 1");
         Assert.Equal(0, Wheel("RR").brakeTorque);
+        Run("touch 0 moved 1000 300", "touch 1 began 900 150", "frames 1");
+        Assert.Equal(90, Wheel("FR").brakeTorque);
+        Assert.Equal(0, Wheel("FR").motorTorque);
     }
 }

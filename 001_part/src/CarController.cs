@@ -167,6 +167,7 @@ public class CarController : MonoBehaviour {
                     brake = 0;
                     apply_brakes = false;
                     apply_gas = false;
+                    lights.SetActive(false);
                 }
             }
             touchDown = false;
@@ -180,6 +181,7 @@ public class CarController : MonoBehaviour {
                         if (Input.GetMouseButton(0) && hit.collider.gameObject.name == "Gas") {
                             apply_gas = true;
                             apply_brakes = false;
+                            touchDown = true;
                         }
                         if(Input.GetMouseButtonDown(0)){
                             //applying brakes
@@ -341,6 +343,8 @@ public class CarController : MonoBehaviour {
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
             } else {
@@ -414,7 +418,7 @@ public class CarController : MonoBehaviour {
 
     /// <summary>
     /// Pausing clamps all four wheels with mass × 0.9, which is ten times the pedal brake, and cuts
-    /// the rear drive.
+    /// the drive.
     /// </summary>
     void Pause(bool val) {
         isPaused = val;
@@ -426,6 +430,8 @@ public class CarController : MonoBehaviour {
         GetCollider(1).brakeTorque = rigidbody.mass * .9f;
         GetCollider(2).brakeTorque = rigidbody.mass * .9f;
         GetCollider(3).brakeTorque = rigidbody.mass * .9f;
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
     }
