@@ -109,7 +109,7 @@ public class JobTests : Play
         Load(1);
         Assert.True(Obj("load1").activeInHierarchy);
         Assert.False(Obj("Level1").activeInHierarchy);
-        Assert.True(Manager.isTheifCaught);
+        Assert.True(Manager.isCargoLoaded);
         Run("move Player 0 0 898", "frames 2");
         Assert.True(Obj("load11").activeInHierarchy);
         Run("frames 480");

@@ -16,7 +16,7 @@ public class Controlls : MonoBehaviour
  GameObject resumeBtnObj;
  GameObject gameStop;
  GameObject frontWheel;
- GameObject rareWheel;
+ GameObject rearWheel;
  GameObject helpDialog1;
  GameObject helpScreen;
  GameObject level;
@@ -36,7 +36,7 @@ public class Controlls : MonoBehaviour
  GameObject animCamera;
  GameObject UnloadCamera;
  GameObject animControlls;
- GameObject camertk2dcam;
+ GameObject controllsAcc;
  GameObject PlayerObj;
  GameObject unloadtruck;
  GameObject IceBlock;
@@ -76,7 +76,7 @@ public class Controlls : MonoBehaviour
   winText = GameObject.Find("WinText");
   pauseText = GameObject.Find("PauseText");
   frontWheel = GameObject.Find("Collider_Bottom");
-  rareWheel = GameObject.Find("WheelRR");
+  rearWheel = GameObject.Find("WheelRR");
   helpDialog1 = GameObject.Find("HelpDialog1");
   nextLevelBtn = GameObject.Find("NextButton");
   helpScreen = GameObject.Find("HelpScreen");
@@ -88,7 +88,7 @@ public class Controlls : MonoBehaviour
   UnloadCamera = GameObject.Find("UnloadCamera");
 
   animControlls = GameObject.Find("tk2dCameraAnimation");
-  camertk2dcam = GameObject.Find("ControllsAcc");
+  controllsAcc = GameObject.Find("ControllsAcc");
 
   unloadtruck = GameObject.Find("unloadtruck");
 
@@ -151,7 +151,7 @@ public class Controlls : MonoBehaviour
   GameManager.Instance.pauseStatus = true;
   GameManager.Instance.gameoverStatus = false;
   GameManager.Instance.startTimer = false;
-  GameManager.Instance.isTheifCaught = false;
+  GameManager.Instance.isCargoLoaded = false;
   animControlls.SetActive(false);
 
 
@@ -382,7 +382,7 @@ public class Controlls : MonoBehaviour
  public void gameOver()
  {
   //resting the status of the game
-  GameManager.Instance.isTheifCaught = false;
+  GameManager.Instance.isCargoLoaded = false;
   GameManager.Instance.startTimer = false;
   GameManager.Instance.gameoverStatus = true;
   GameManager.Instance.countingStatus = false;
@@ -515,9 +515,9 @@ public class Controlls : MonoBehaviour
  {
   Vector3 frontWheelT = frontWheel.transform.position;
 
-  // isTheifCaught acts as the leg marker: false means heading to pickup, true means heading to
+  // isCargoLoaded marks the leg: false means heading to pickup, true means heading to
   // drop-off.
-  if (!GameManager.Instance.isTheifCaught && GameManager.Instance.countingStatus)
+  if (!GameManager.Instance.isCargoLoaded && GameManager.Instance.countingStatus)
   {
    if (GameObject.Find("CurrentLevel").collider.bounds.Contains(frontWheelT))
    {
@@ -527,7 +527,7 @@ public class Controlls : MonoBehaviour
     mainCamera.SetActive(false);
     animCamera.SetActive(true);
     animControlls.SetActive(true);
-    camertk2dcam.SetActive(false);
+    controllsAcc.SetActive(false);
     GameManager.Instance.startTimer = false;
     GameManager.Instance.pauseStatus = true;
     GameManager.Instance.countingStatus = false;
@@ -539,7 +539,7 @@ public class Controlls : MonoBehaviour
    }
 
   }
-  else if (GameManager.Instance.isTheifCaught && GameManager.Instance.countingStatus)
+  else if (GameManager.Instance.isCargoLoaded && GameManager.Instance.countingStatus)
   {
    //this is for check the bounds
 
@@ -547,7 +547,7 @@ public class Controlls : MonoBehaviour
    {
     // Setting gameoverStatus blocks input and repeat triggers while the unload plays; the
     // rotation's completion then calls AfterRotateBody, which declares the win.
-    GameManager.Instance.isTheifCaught = false;
+    GameManager.Instance.isCargoLoaded = false;
     GameManager.Instance.startTimer = false;
     GameManager.Instance.gameoverStatus = true;
     GameManager.Instance.countingStatus = false;
@@ -581,7 +581,7 @@ public class Controlls : MonoBehaviour
 
     mainCamera.SetActive(false);
     UnloadCamera.SetActive(true);
-    camertk2dcam.SetActive(false);
+    controllsAcc.SetActive(false);
     //Stopping the fuel sound
     GameObject.Find("FuelSound").audio.Stop();
     iTween.RotateTo(GameObject.Find("craneunload"), iTween.Hash("x", 180.0f, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "AfterRotateBody", "oncompletetarget", gameObject));
@@ -610,12 +610,12 @@ public class Controlls : MonoBehaviour
   animCamera.SetActive(false);
   levelMapIndicator();
   // Switches CheckTaskCompletion to the drop-off branch.
-  GameManager.Instance.isTheifCaught = true;
+  GameManager.Instance.isCargoLoaded = true;
   mainCamera.SetActive(true);
   animControlls.SetActive(false);
   GameManager.Instance.taskcomplete = false;
   GameManager.Instance.startTimer = true;
-  camertk2dcam.SetActive(true);
+  controllsAcc.SetActive(true);
   GameManager.Instance.pauseStatus = false;
   GameManager.Instance.countingStatus = true;
 

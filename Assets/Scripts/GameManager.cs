@@ -9,7 +9,7 @@ public class GameManager {
 	public static GameManager Instance = new GameManager();
 
 	public int currentLevel, selectedMode, timerTime, currentCamera, numBoxes;
-	public bool countingStatus, startTimer, pauseStatus, gameoverStatus, gameoverhitground, taskcomplete, isTheifCaught;
+	public bool countingStatus, startTimer, pauseStatus, gameoverStatus, gameoverhitground, taskcomplete, isCargoLoaded;
 	// The first level of a run shows its help screen.
 	public bool helpEnable = true;
 

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using Soomla.Store;
 
 /// <summary>
-/// Initializes the store with purchaseIDs and appends each store event's text to s.
+/// Initializes the store with purchaseIDs and appends each store event's text to eventLog.
 /// </summary>
 public class SoomlaFoo : MonoBehaviour {
 
 
 	public string[] purchaseIDs;
-	string s = "<nothing>";
+	string eventLog = "<nothing>";
 
 	// Use this for initialization
 	void Start () {
@@ -28,12 +28,12 @@ public class SoomlaFoo : MonoBehaviour {
 	
 	public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi) {
 		Debug.Log ("OnMarketPurchaseStarted: " + pvi.ItemId);
-		s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+		eventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
 	}
 	
 	public void OnItemPurchaseStarted(PurchasableVirtualItem pvi) {
 		Debug.Log ("OnItemPurchaseStarted: " + pvi.ItemId);
-		s += "OnItemPurchaseStarted: " + pvi.ItemId;
+		eventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
 	}
 	
 	public void OnMarketPurchase(
@@ -48,22 +48,22 @@ public class SoomlaFoo : MonoBehaviour {
 			remove_ads();
 			Debug.Log("Test Purchased Successfully !");
 		}
-		s += "OnMarketPurchase: " + pvi.ItemId;
+		eventLog += "OnMarketPurchase: " + pvi.ItemId;
 	}
 	
 	public void OnItemPurchased(PurchasableVirtualItem pvi, string item) {
 		Debug.Log ("OnItemPurchased: " + pvi.ItemId);
-		s += "OnItemPurchased: " + pvi.ItemId;
+		eventLog += "OnItemPurchased: " + pvi.ItemId;
 	}
 
 	public void OnStoreControllerInitialized() {
         Debug.Log ("OnStoreControllerInitialized");
-        s += "OnStoreControllerInitialized";
+        eventLog += "OnStoreControllerInitialized";
     }
 	
 	public void OnUnexpectedErrorInStore(string err) {
 		Debug.Log ("OnUnexpectedErrorInStore" + err);
-		s += "OnUnexpectedErrorInStore" + err;
+		eventLog += "OnUnexpectedErrorInStore" + err;
 	}
 
 
