@@ -142,7 +142,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Rigidbody rigidbody => gameObject.rigidbody;
-        public Camera camera => gameObject.camera;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public Component GetComponent(string className) => gameObject.GetComponent(className);
     }

@@ -101,8 +101,8 @@ public class CarController : MonoBehaviour {
 
         // Update raycasts through this camera, so the scene must contain a camera named "hcamera".
         for (int i = 0; i < Camera.allCamerasCount; i++) {
-          if (Camera.allCameras[i].camera.name == "hcamera") {
-              hcamera = Camera.allCameras[i].camera;
+          if (Camera.allCameras[i].name == "hcamera") {
+              hcamera = Camera.allCameras[i];
           }  
         }
 
@@ -112,10 +112,10 @@ public class CarController : MonoBehaviour {
         enginePower = 65f;
         // Four-wheel drive is on only when the saved "fourwheeldrive" value is exactly 1, and a
         // missing key reads as 0.
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") ==1 ?true:false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
         sound_carIdle  = (AudioClip)Resources.Load("Sounds/Car Idle", typeof (AudioClip));  
         handleTexture  =(Texture2D)Resources.Load("handle", typeof (Texture2D));
-        carIdle_audio = transform.gameObject.AddComponent<AudioSource>();
+        carIdle_audio = gameObject.AddComponent<AudioSource>();
         carIdle_audio.clip = sound_carIdle;
         carIdle_audio.playOnAwake = false;
         carIdle_audio.volume = 1f;
@@ -326,7 +326,7 @@ public class CarController : MonoBehaviour {
     
             // With enginePower set to 65 in Start, full gas is 0.6 × 65 = 39 torque, or −39 in
             // reverse.
-            power *= enginePower * 1;
+            power *= enginePower;
     
             // steer angle configurations
             if(PlayerPrefs.GetInt("steering") == 0){

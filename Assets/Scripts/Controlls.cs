@@ -252,7 +252,7 @@ public class Controlls : MonoBehaviour
   // would not survive the physics step.
   if (ChangeVelocity)
   {
-   PlayerObj.rigidbody.velocity = new Vector3(0, 0, 0);
+   PlayerObj.rigidbody.velocity = Vector3.zero;
   }
 
 
@@ -268,7 +268,7 @@ public class Controlls : MonoBehaviour
 
   // Game over fires once timerTime drops below 1, but only while countingStatus is true; gameOver
   // clears that flag, so this branch runs once per run.
-  if (!(GameManager.Instance.timerTime >= 1) && GameManager.Instance.countingStatus)
+  if (GameManager.Instance.timerTime < 1 && GameManager.Instance.countingStatus)
   {
    gameOver();
    //sound for Over
@@ -291,7 +291,7 @@ public class Controlls : MonoBehaviour
     gauge.transform.localRotation = Quaternion.Euler(0, 0, -(GameManager.Instance.timerTime));
 
     // Below 30 s the fuel warning sound starts; isFuelReserve keeps it from restarting each frame.
-    if (!(GameManager.Instance.timerTime >= 30))
+    if (GameManager.Instance.timerTime < 30)
     {
      if (!isFuelReserve)
      {

@@ -33,7 +33,7 @@ public class MainMenuScript : MonoBehaviour
         // Counts menu openings, including this one, and shows the rating prompt on every seventh
         // (7, 14, …).
         int ratingCounter = PlayerPrefs.GetInt("rating_dialog", 0);
-        PlayerPrefs.SetInt("rating_dialog", (ratingCounter + 1));
+        PlayerPrefs.SetInt("rating_dialog", ratingCounter + 1);
         if (PlayerPrefs.GetInt("rating_dialog", 0) % 7 == 0)
         {
             RateUs.SetActive(true);
@@ -55,7 +55,7 @@ public class MainMenuScript : MonoBehaviour
     void Update()
     {
         // On Android the back key opens the exit dialog and blocks the menu buttons.
-        if ((int)Application.platform == (int)(RuntimePlatform.Android) && Input.GetKey((KeyCode.Escape)))
+        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
         {
             ExitDialog.SetActive(true);
             isMainMenuEnable = false;
@@ -69,7 +69,7 @@ public class MainMenuScript : MonoBehaviour
             isMainMenuEnable = false;
 
             // The dialog slides in to local x 0, and HideModeScreen moves it back to x −8.
-            animateDialog(ModeSelect, new Vector3(0f, 0f, 0f));
+            animateDialog(ModeSelect, Vector3.zero);
         }
     }
 

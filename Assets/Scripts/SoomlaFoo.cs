@@ -17,7 +17,7 @@ public class SoomlaFoo : MonoBehaviour {
 		// purchaseIDs needs at least one entry, because OnMarketPurchase compares against its
 		// first entry.
 		StoreEvents.OnSoomlaStoreInitialized           += OnStoreControllerInitialized;
-		SoomlaStore.Initialize(new global::Soomla.SoomlaTest(purchaseIDs));
+		SoomlaStore.Initialize(new Soomla.SoomlaTest(purchaseIDs));
 		
 		StoreEvents.OnMarketPurchaseStarted            += OnMarketPurchaseStarted;
 		StoreEvents.OnMarketPurchase                   += OnMarketPurchase;
