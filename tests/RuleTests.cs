@@ -1,4 +1,4 @@
-// The rules and branches that the jobs rest on.
+// The rules and branches that the game's features rest on.
 using Soomla.Store;
 using UnityEngine;
 using Xunit;

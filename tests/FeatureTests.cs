@@ -1,10 +1,10 @@
-// One short test a job of shared/DESIGN.md, each through the scripts as the game joins them.
+// One short test for each thing the game does, each through the scripts as the game joins them.
 using System.Linq;
 using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : Play
+public class FeatureTests : Play
 {
     [Fact]
     public void MenuOpeningCountsAndShowsTheRatingPromptOnTheSeventh()
